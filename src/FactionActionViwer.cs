@@ -66,7 +66,7 @@ namespace BlazorApp1.Components
 				builder.AddMarkupContent(26, "<div class=\"BigText mt-2\">\r\n\t\t\tAhora mismo...\r\n\t\t</div>\r\n\t\t");
 				builder.OpenElement(27, "div");
 				builder.AddAttribute(28, "class", "ps-2");
-				builder.OpenComponent<EditableTextArea>(29);
+				builder.OpenComponent<EditableLabel>(29);
 				// Only the current text is passed; no change callback is wired here.
 				builder.AddAttribute(30, "BindingValue", SelectedFaction.CurrentlyWorkingOn);
 				builder.CloseComponent();
