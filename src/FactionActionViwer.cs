@@ -67,21 +67,22 @@ namespace BlazorApp1.Components
 				builder.OpenElement(27, "div");
 				builder.AddAttribute(28, "class", "ps-2");
 				builder.OpenComponent<EditableLabel>(29);
-				// Only the current text is passed; no change callback is wired here.
+				// The confirmed text is written back to the faction.
 				builder.AddAttribute(30, "BindingValue", SelectedFaction.CurrentlyWorkingOn);
+				builder.AddAttribute(31, "BindingValueChanged", EventCallback.Factory.Create<string>(this, value => SelectedFaction.CurrentlyWorkingOn = value));
 				builder.CloseComponent();
 				builder.CloseElement();
 
-				builder.AddMarkupContent(31, "<div class=\"BigText mt-2\">\r\n\t\t\tMovimientos de facción\r\n\t\t</div>\r\n\t\t");
-				builder.OpenElement(32, "div");
-				builder.AddAttribute(33, "class", "MovmentsContainer");
+				builder.AddMarkupContent(32, "<div class=\"BigText mt-2\">\r\n\t\t\tMovimientos de facción\r\n\t\t</div>\r\n\t\t");
+				builder.OpenElement(33, "div");
+				builder.AddAttribute(34, "class", "MovmentsContainer");
 				foreach (Move move in SelectedFaction.GenericFactionMovements)
 				{
-					builder.OpenElement(34, "div");
-					builder.AddAttribute(35, "class", "Move");
-					builder.OpenComponent<SimpleMoveViewer>(36);
-					builder.AddAttribute(37, "Title", move.Name);
-					builder.AddAttribute(38, "Detail", move.Body);
+					builder.OpenElement(35, "div");
+					builder.AddAttribute(36, "class", "Move");
+					builder.OpenComponent<SimpleMoveViewer>(37);
+					builder.AddAttribute(38, "Title", move.Name);
+					builder.AddAttribute(39, "Detail", move.Body);
 					builder.CloseComponent();
 					builder.CloseElement();
 				}

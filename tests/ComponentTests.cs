@@ -117,5 +117,21 @@ namespace BlazorApp1.Tests
 			cut.Find("img[src$='CloseWhite.svg']").Click();
 			Assert.Equal(4, cut.FindAll(".ClicableFaction").Count);
 		}
+
+		[Fact]
+		public void FactionCurrentWorkIsKept()
+		{
+			var cut = Render<FactionActionViwer>();
+			cut.FindAll(".ClicableFaction")[0].Click();
+
+			cut.Find(".ps-2 > div").Click();
+			cut.Find("textarea").Change("Vigila el puerto");
+			cut.Find(".ps-2 img").Click();
+			Assert.Equal("Vigila el puerto", DB.AllFactions[0].CurrentlyWorkingOn);
+
+			cut.Find("img[src$='CloseWhite.svg']").Click();
+			cut.FindAll(".ClicableFaction")[0].Click();
+			Assert.Equal("Vigila el puerto", cut.Find(".ps-2 span").TextContent);
+		}
 	}
 }
