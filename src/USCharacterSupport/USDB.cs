@@ -12,9 +12,9 @@ namespace USCharacterSupport
 	/// </summary>
 	public class USDB : iUSDB
 	{
-		public List<Character> AllCharacters { get; set; }
-		public List<Debt> AllDebts { get; set; }
-		public List<Faction> AllFactions { get; set; }
+		public List<Character> AllCharacters { get; }
+		public List<Debt> AllDebts { get; }
+		public List<Faction> AllFactions { get; }
 
 		public USDB()
 		{
