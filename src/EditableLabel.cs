@@ -91,14 +91,14 @@ namespace BlazorApp1.Components
 
         /// <summary>
         /// The value is written and reported before toggling. ToogleEditing flips IsEditing, so it
-        /// closes the editor only because it was open.
+        /// is called only when the editor is open; an empty label confirms without opening it.
         /// </summary>
         async Task ConfirmEdit()
         {
             BindingValue = AreaContent;
             await BindingValueChanged.InvokeAsync(AreaContent);
             await ForceUpdate.InvokeAsync(null);
-            await ToogleEditing();
+            if (IsEditing) await ToogleEditing();
             StateHasChanged();
         }
 

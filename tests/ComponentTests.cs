@@ -96,6 +96,10 @@ namespace BlazorApp1.Tests
 
 			var empty = Render<EditableLabel>(p => p.Add(x => x.BindingValue, ""));
 			Assert.Equal("width:100%", empty.Find("textarea").GetAttribute("style"));
+			empty.Find("textarea").Change("Nuevo");
+			empty.Find("img").Click();
+			Assert.Equal("Nuevo", empty.Find("span").TextContent);
+			Assert.StartsWith("height: 0", empty.Find("textarea").GetAttribute("style"));
 		}
 
 		[Fact]
