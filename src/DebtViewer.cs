@@ -66,7 +66,7 @@ namespace BlazorApp1.Components
 		public USCharacterSupport.Debt debt { get; set; }
 
 		[Parameter]
-		public BlazorApp1.Components.DebtViewer.DebTypes DebtDirection { get; set; }
+		public DebTypes DebtDirection { get; set; }
 
 		[Parameter]
 		public EventCallback DebtHasBeenDeleted { get; set; }

@@ -143,7 +143,7 @@ namespace BlazorApp1.Components
 		Faction SelectedFaction = new();
 
 		[Inject]
-		USCharacterSupport.iUSDB DB { get; set; }
+		iUSDB DB { get; set; }
 	}
 
 }
