@@ -12,7 +12,7 @@ namespace BlazorApp1.Components
 		{
 			builder.OpenElement(0, "div");
 			builder.AddAttribute(1, "class", "d-flex flex-column");
-			builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToogleEditing));
+			builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditing));
 
 			builder.OpenElement(3, "div");
 			// The text and the editor are hidden by setting their size to zero, not removed. The
@@ -40,7 +40,7 @@ namespace BlazorApp1.Components
 
 			builder.OpenElement(17, "img");
 			builder.AddAttribute(18, "src", "imgs/US/TickIcon.svg");
-			// Without stopping propagation, the outer div would also run ToogleEditing and flip
+			// Without stopping propagation, the outer div would also run ToggleEditing and flip
 			// IsEditing back to true after ConfirmEdit cleared it.
 			builder.AddEventPreventDefaultAttribute(19, "onclick", true);
 			builder.AddEventStopPropagationAttribute(20, "onclick", true);
@@ -80,7 +80,7 @@ namespace BlazorApp1.Components
 		/// read gives 0.
 		/// </summary>
 		string _value = "0";
-		async Task ToogleEditing()
+		async Task ToggleEditing()
         {
 			IsEditing = !IsEditing;
             if (IsEditing)

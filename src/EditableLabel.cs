@@ -15,7 +15,7 @@ namespace BlazorApp1.Components
 
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", "d-flex flex-column");
-            builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToogleEditing));
+            builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditing));
 
             builder.OpenElement(3, "div");
             builder.AddAttribute(4, "style", IsEditing ? "height:0; width:0; overflow:hidden;" : "");
@@ -74,7 +74,7 @@ namespace BlazorApp1.Components
 
         string _value = "";
 
-        async Task ToogleEditing()
+        async Task ToggleEditing()
         {
             IsEditing = !IsEditing;
             if (IsEditing) { 
@@ -90,7 +90,7 @@ namespace BlazorApp1.Components
 
 
         /// <summary>
-        /// The value is written and reported before toggling. ToogleEditing flips IsEditing, so it
+        /// The value is written and reported before toggling. ToggleEditing flips IsEditing, so it
         /// is called only when the editor is open; an empty label confirms without opening it.
         /// </summary>
         async Task ConfirmEdit()
@@ -98,7 +98,7 @@ namespace BlazorApp1.Components
             BindingValue = AreaContent;
             await BindingValueChanged.InvokeAsync(AreaContent);
             await ForceUpdate.InvokeAsync(null);
-            if (IsEditing) await ToogleEditing();
+            if (IsEditing) await ToggleEditing();
             StateHasChanged();
         }
 
