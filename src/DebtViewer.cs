@@ -30,7 +30,7 @@ namespace BlazorApp1.Components
 			builder.OpenElement(9, "div");
 			builder.AddAttribute(10, "class", "m-2");
 			builder.AddAttribute(11, "role", "button");
-			builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, InreaseDebt));
+			builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, IncreaseDebt));
 			builder.AddContent(13, debt.Amount);
 			builder.CloseElement();
 			builder.CloseElement();
@@ -81,7 +81,7 @@ namespace BlazorApp1.Components
 		/// Clicking the amount raises it by one. DeleteDebt, on the close icon, is the only way to
 		/// lower it.
 		/// </summary>
-		void InreaseDebt()
+		void IncreaseDebt()
 		{
 			debt.Amount++;
 		}
