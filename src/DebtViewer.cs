@@ -106,8 +106,8 @@ namespace BlazorApp1.Components
 		}
 
 		/// <summary>
-		/// The chooser is collapsed before the ID is changed. Then the counterparty shown on line
-		/// 18 is reassigned: ReceivingID for APagar, PayingID for ACobrar.
+		/// The chooser is collapsed before the ID is changed. Then the counterparty shown in the
+		/// row is reassigned: ReceivingID for APagar, PayingID for ACobrar.
 		/// </summary>
 		void SelectionFinished(USCharacterSupport.Character selected)
 		{
